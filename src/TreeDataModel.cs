@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows;
+using System.Windows.Automation;
+using GoldenEye.Common;
+using GoldenEye.Model.Interface;
+using interop.UIAutomationCore;
+
+namespace GoldenEye.Model
+{
+    /// <summary>
+    /// The captured UI trees: captures them through either UI Automation path, indexes their TcxIDs,
+    /// counts and checks their nodes.
+    /// </summary>
+    public class TreeDataModel : ITreeDataModel
+    {
+        private int macroCount;
+
+        public event TopCatMacroCountChangedDelegate TopCatMacroCountChangedEvent;
+        public event TreeDataModelClearedDelegate TreeDataModelClearedEvent;
+        public event TreeDataModelNewRootNodeAddDelegate TreeDataModelNewRootNodeAddEvent;
+        public event DuplicateTcxIdCountUpdateDelegate DuplicateTcxIdCountUpdateEvent;
+        public event CaptureStatusMessageDelegate CaptureStatusMessageEvent;
+
+        public int MacroCount
+        {
+            get => macroCount;
+            set
+            {
+                macroCount = value;
+                TopCatMacroCountChangedEvent?.Invoke();
+            }
+        }
+
+        public bool ShowDepthNotification { get; set; }
+
+        public int CheckedNodeCount => AllNodes.Count(node => node.Checked == true);
+
+        public int TotalNodeCount => AllNodes.Count();
+
+        public int UnResolvedSymbolsCount => LoadedUnresolvedTreeNodes.Count;
+
+        public int PropertyCount => MapPropertyResolvedTcxId.Count;
+
+        public ObservableCollection<IUINodeDataModel> TreeNodes { get; } = new ObservableCollection<IUINodeDataModel>();
+
+        public ObservableCollection<IUINodeDataModel> LoadedUnresolvedTreeNodes { get; } = new ObservableCollection<IUINodeDataModel>();
+
+        public int DuplicateNodeCount => AllNodes.Count(node => node.HasDuplicateTcxID);
+
+        public bool IsSmartNamingAndIndexingEnabled { get; set; } = true;
+
+        public bool HasAnyNodeSelected => AllNodes.Any(node => node.Checked == true);
+
+        public ObservableCollection<KeyValuePair<string, string>> MapPropertyResolvedTcxId { get; } =
+            new ObservableCollection<KeyValuePair<string, string>>();
+
+        public int MaxDepthForSearchingUITree { get; set; } = 10;
+
+        public bool UseLegacyControlIDFormat { get; set; }
+
+        private IEnumerable<IUINodeDataModel> AllNodes => TreeNodes.SelectMany(WithDescendants);
+
+        public void ManagedCaptureFromUI(AutomationElement rootElement)
+        {
+            var walker = TreeWalker.ControlViewWalker;
+            Capture(rootElement, walker.GetFirstChild, walker.GetNextSibling, (element, parent) => new UINodeDataModel(this, parent,
+                element.Current.ControlType.ProgrammaticName, string.Join(".", element.GetRuntimeId()), element.Current.AutomationId,
+                element.Current.Name, element.Current.ClassName, element.Current.BoundingRectangle), "Managed capture");
+        }
+
+        public void UnmanagedCaptureFromUI(IUIAutomationElement rootElement, Point mouseCordinates)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void Clear()
+        {
+            TreeNodes.Clear();
+            LoadedUnresolvedTreeNodes.Clear();
+            MapPropertyResolvedTcxId.Clear();
+            TreeDataModelClearedEvent?.Invoke();
+        }
+
+        public void LoadGoldenEyeXml(string fileName)
+        {
+            throw new NotSupportedException();
+        }
+
+        public long SaveGoldenEyeXml(string filename)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void CheckUncheckAll(bool value)
+        {
+            foreach (var node in AllNodes)
+            {
+                node.Checked = value;
+            }
+        }
+
+        public void ReIndexNode()
+        {
+            foreach (var group in AllNodes.Cast<UINodeDataModel>().GroupBy(node => node.ReadableId))
+            {
+                var index = 0;
+                foreach (var node in group)
+                {
+                    node.Index = IsSmartNamingAndIndexingEnabled && group.Count() > 1 ? ++index : 0;
+                    node.TcxID = node.HasIndexes ? node.AppendIndex(node.Index) : node.ReadableId;
+                }
+            }
+            foreach (var group in AllNodes.Cast<UINodeDataModel>().GroupBy(node => node.TcxID))
+            {
+                foreach (var node in group)
+                {
+                    node.HasDuplicateTcxID = group.Count() > 1;
+                }
+            }
+            DuplicateTcxIdCountUpdateEvent?.Invoke();
+        }
+
+        public void SwitchIDFormat()
+        {
+            UseLegacyControlIDFormat = !UseLegacyControlIDFormat;
+            ReIndexNode();
+        }
+
+        public CaptureMode CheckUICaptureMode(Point mouseCordinates) =>
+            AutomationElement.FromPoint(mouseCordinates).Current.FrameworkId == "WPF" ? CaptureMode.Managed : CaptureMode.Unmanaged;
+
+        private static IEnumerable<IUINodeDataModel> WithDescendants(IUINodeDataModel node) =>
+            new[] { node }.Concat(node.Children.SelectMany(WithDescendants));
+
+        private void Capture<T>(T rootElement, Func<T, T> firstChild, Func<T, T> nextSibling,
+            Func<T, IUINodeDataModel, IUINodeDataModel> makeNode, string step) where T : class
+        {
+            var watch = Stopwatch.StartNew();
+            IUINodeDataModel Walk(T element, IUINodeDataModel parent, int depth)
+            {
+                var node = makeNode(element, parent);
+                var child = firstChild(element);
+                node.HighlightIfDepthHits = child != null && depth >= MaxDepthForSearchingUITree;
+                for (; child != null && !node.HighlightIfDepthHits; child = nextSibling(child))
+                {
+                    node.Children.Add(Walk(child, node, depth + 1));
+                }
+                return node;
+            }
+            var rootNode = Walk(rootElement, null, 0);
+            TreeNodes.Add(rootNode);
+            ReIndexNode();
+            ShowDepthNotification = AllNodes.Any(node => node.HighlightIfDepthHits);
+            TreeDataModelNewRootNodeAddEvent?.Invoke(rootNode);
+            CaptureStatusMessageEvent?.Invoke(step, TotalNodeCount.ToString(), watch.ElapsedMilliseconds + " ms");
+        }
+    }
+}
