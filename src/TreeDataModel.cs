@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows;
 using System.Windows.Automation;
+using System.Xml.Linq;
 using GoldenEye.Common;
 using GoldenEye.Model.Interface;
 using interop.UIAutomationCore;
@@ -12,8 +13,7 @@ using interop.UIAutomationCore;
 namespace GoldenEye.Model
 {
     /// <summary>
-    /// The captured UI trees: captures them through either UI Automation path, indexes their TcxIDs,
-    /// counts and checks their nodes.
+    /// The tree model over both UI Automation capture paths.
     /// </summary>
     public class TreeDataModel : ITreeDataModel
     {
@@ -24,6 +24,7 @@ namespace GoldenEye.Model
         public event TreeDataModelNewRootNodeAddDelegate TreeDataModelNewRootNodeAddEvent;
         public event DuplicateTcxIdCountUpdateDelegate DuplicateTcxIdCountUpdateEvent;
         public event CaptureStatusMessageDelegate CaptureStatusMessageEvent;
+        public event SaveFailedDelegate SaveFailedEvent;
 
         public int MacroCount
         {
@@ -87,12 +88,32 @@ namespace GoldenEye.Model
 
         public void LoadGoldenEyeXml(string fileName)
         {
-            throw new NotSupportedException();
+            foreach (var element in XElement.Load(fileName).Elements("Node"))
+            {
+                string Read(string name) => (string)element.Attribute(name);
+                LoadedUnresolvedTreeNodes.Add(new UINodeDataModel(this, null, Read("ControlType"), null, Read("AutomationID"), Read("Name"),
+                    Read("ClassName"), Rect.Empty) { TcxID = Read("TcxID"), Checked = true });
+            }
+            ResolveLoadedNodes();
         }
 
         public long SaveGoldenEyeXml(string filename)
         {
-            throw new NotSupportedException();
+            try
+            {
+                var nodes = AllNodes.Where(node => node.Checked == true).Concat(LoadedUnresolvedTreeNodes).Select(node => new XElement("Node",
+                    new XAttribute("TcxID", node.TcxID), new XAttribute("ControlType", node.ControlType),
+                    node.AutomationIDChecked ? new XAttribute("AutomationID", node.AutomationID) : null,
+                    node.NameChecked ? new XAttribute("Name", node.Name) : null,
+                    node.ClassNameChecked ? new XAttribute("ClassName", node.ClassName) : null)).ToList();
+                new XElement("TreeNodes", nodes).Save(filename);
+                return nodes.Count;
+            }
+            catch (Exception exception)
+            {
+                SaveFailedEvent?.Invoke(exception.Message);
+                return 0;
+            }
         }
 
         public void CheckUncheckAll(bool value)
@@ -114,12 +135,10 @@ namespace GoldenEye.Model
                     node.TcxID = node.HasIndexes ? node.AppendIndex(node.Index) : node.ReadableId;
                 }
             }
-            foreach (var group in AllNodes.Cast<UINodeDataModel>().GroupBy(node => node.TcxID))
+            var tcxIds = AllNodes.ToLookup(node => node.TcxID);
+            foreach (UINodeDataModel node in AllNodes)
             {
-                foreach (var node in group)
-                {
-                    node.HasDuplicateTcxID = group.Count() > 1;
-                }
+                node.HasDuplicateTcxID = tcxIds[node.TcxID].Count() > 1;
             }
             DuplicateTcxIdCountUpdateEvent?.Invoke();
         }
@@ -137,7 +156,7 @@ namespace GoldenEye.Model
             new[] { node }.Concat(node.Children.SelectMany(WithDescendants));
 
         private void Capture<T>(T rootElement, Func<T, T> firstChild, Func<T, T> nextSibling,
-            Func<T, IUINodeDataModel, IUINodeDataModel> makeNode, string step) where T : class
+            Func<T, IUINodeDataModel, IUINodeDataModel> makeNode, string step)
         {
             var watch = Stopwatch.StartNew();
             IUINodeDataModel Walk(T element, IUINodeDataModel parent, int depth)
@@ -154,9 +173,24 @@ namespace GoldenEye.Model
             var rootNode = Walk(rootElement, null, 0);
             TreeNodes.Add(rootNode);
             ReIndexNode();
+            ResolveLoadedNodes();
             ShowDepthNotification = AllNodes.Any(node => node.HighlightIfDepthHits);
             TreeDataModelNewRootNodeAddEvent?.Invoke(rootNode);
             CaptureStatusMessageEvent?.Invoke(step, TotalNodeCount.ToString(), watch.ElapsedMilliseconds + " ms");
+        }
+
+        private void ResolveLoadedNodes()
+        {
+            foreach (var loadedNode in LoadedUnresolvedTreeNodes.ToList())
+            {
+                var node = AllNodes.FirstOrDefault(capturedNode => capturedNode.TcxID == loadedNode.TcxID);
+                if (node != null)
+                {
+                    node.Checked = loadedNode.Checked;
+                    MapPropertyResolvedTcxId.Add(new KeyValuePair<string, string>(node.RuntimeId, loadedNode.TcxID));
+                    LoadedUnresolvedTreeNodes.Remove(loadedNode);
+                }
+            }
         }
     }
 }

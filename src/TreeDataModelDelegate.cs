@@ -36,6 +36,7 @@ namespace GoldenEye.Model.Interface
 		event TreeDataModelNewRootNodeAddDelegate TreeDataModelNewRootNodeAddEvent;
         event DuplicateTcxIdCountUpdateDelegate DuplicateTcxIdCountUpdateEvent;
         event CaptureStatusMessageDelegate CaptureStatusMessageEvent;
+        event SaveFailedDelegate SaveFailedEvent;
 
 		int MacroCount
 		{

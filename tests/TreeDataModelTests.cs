@@ -7,11 +7,11 @@ using Xunit;
 
 public class TreeDataModelTests
 {
+    private readonly TreeDataModel tree = new TreeDataModel();
     private readonly AutomationElement window = AutomationElement.RootElement.Add(new AutomationElement
     {
-        Name = "Main", ControlType = ControlType.Window, FrameworkId = "WPF", BoundingRectangle = new Rect(0, 0, 300, 200)
+        ControlType = ControlType.Window, FrameworkId = "WPF", BoundingRectangle = new Rect(0, 0, 90, 90)
     });
-    private readonly TreeDataModel tree = new TreeDataModel();
 
     public TreeDataModelTests()
     {
@@ -38,11 +38,29 @@ public class TreeDataModelTests
     [Fact]
     public void CaptureModeFollowsThePointAndDepthIsLimited()
     {
-        Assert.Equal(CaptureMode.Managed, tree.CheckUICaptureMode(new Point(20, 15)));
-        Assert.Equal(CaptureMode.Unmanaged, tree.CheckUICaptureMode(new Point(900, 900)));
+        Assert.Equal(CaptureMode.Managed, tree.CheckUICaptureMode(new Point(9, 9)));
+        Assert.Equal(CaptureMode.Unmanaged, tree.CheckUICaptureMode(new Point(99, 99)));
         tree.MaxDepthForSearchingUITree = 0;
         tree.ManagedCaptureFromUI(window);
         Assert.True(tree.ShowDepthNotification);
         Assert.Equal(1, tree.TotalNodeCount);
+    }
+
+    [Fact]
+    public void SavesCheckedNodesAndResolvesLoadedOnesOnCapture()
+    {
+        var failed = false;
+        tree.SaveFailedEvent += message => failed = true;
+        tree.ManagedCaptureFromUI(window);
+        tree.TreeNodes[0].Children[2].Checked = true;
+        Assert.Equal(1, tree.SaveGoldenEyeXml("nodes.xml"));
+        tree.Clear();
+        tree.LoadGoldenEyeXml("nodes.xml");
+        Assert.Equal(1, tree.UnResolvedSymbolsCount);
+        tree.ManagedCaptureFromUI(window);
+        Assert.Equal(0, tree.UnResolvedSymbolsCount);
+        Assert.Equal("Button_cancel", tree.MapPropertyResolvedTcxId.Single().Value);
+        Assert.Equal(0, tree.SaveGoldenEyeXml("/"));
+        Assert.True(failed);
     }
 }
