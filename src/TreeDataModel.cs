@@ -181,9 +181,10 @@ namespace GoldenEye.Model
 
         private void ResolveLoadedNodes()
         {
+            var capturedNodes = AllNodes.ToLookup(node => node.TcxID);
             foreach (var loadedNode in LoadedUnresolvedTreeNodes.ToList())
             {
-                var node = AllNodes.FirstOrDefault(capturedNode => capturedNode.TcxID == loadedNode.TcxID);
+                var node = capturedNodes[loadedNode.TcxID].FirstOrDefault();
                 if (node != null)
                 {
                     node.Checked = loadedNode.Checked;
